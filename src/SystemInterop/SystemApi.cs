@@ -1,0 +1,413 @@
+using System;
+using DevExpress.XtraEditors;
+using BomCalculator;
+using BomCalculator.Data;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using DevExpress.Data.Filtering;
+using System.Linq;
+using DevExpress.XtraTreeList;
+using System.Drawing;
+using BomCalculator.Properties;
+using BomCalculator.UserControls;
+using System.Security;
+using DevExpress.XtraTreeList.Nodes;
+using ConfigDbNs;
+using FileDbNs;
+using System.Net.Mail;
+using System.Runtime.InteropServices;
+using Microsoft.Win32;
+using System.Printing;
+
+namespace SystemInterop
+{
+    /// <summary>
+    /// Static helper surface that the forms and controls call for registry, file, image, mail,
+    /// print and text work; it holds no state of its own.
+    /// </summary>
+    internal static class SystemApi
+    {
+        /// <summary>
+        /// Win32 GetFocus returns the handle of the focused window on the calling thread only, so
+        /// the result is meaningful only when called from the UI thread.
+        /// </summary>
+        [DllImport("user32.dll")]
+        internal static extern IntPtr GetFocus();
+
+        // Config
+
+        internal static ConfigDb GetConfigDb()
+        {
+            // Always returns null, so any caller must handle a null ConfigDb before using it.
+            return null;
+        }
+
+        // Registry
+
+        private static RegistryKey GetWindowsRegistry(String name, Boolean writable)
+        {
+            // Always returns null whether or not writable is requested; every caller has to
+            // tolerate a missing key.
+            return null;
+        }
+
+        // Registry - Values
+
+        internal static void SetRegistryValue(String name, String key, Object value)
+        {
+        }
+
+        internal static String GetRegistryString(String name, String key)
+        {
+            // Always returns null; a caller cannot tell an absent value from an empty store.
+            return null;
+        }
+
+        internal static int GetRegistryInt(String name, String key)
+        {
+            // Always returns 0, so zero is also what a caller sees for a missing value.
+            return 0;
+        }
+
+        /// <summary>
+        /// The kind argument is accepted but not acted on; nothing is written.
+        /// </summary>
+        internal static void SetRegistryValueWithKind(String name, String key, Object value, RegistryValueKind type)
+        {
+        }
+
+        internal static void StoreRegistryValue(String name, String key, Object value)
+        {
+        }
+
+        /// <summary>
+        /// Always returns null, so any cast of the result must be null-aware.
+        /// </summary>
+        internal static Object ReadRegistryValue(String name, String key)
+        {
+            return null;
+        }
+
+        // Registry - Subkeys
+
+        internal static String[] ListRegistryValueNames(String name)
+        {
+            // Always returns null rather than an empty array; callers that enumerate must check
+            // for null first.
+            return null;
+        }
+
+        internal static String[] ListRegistrySubKeys(string name)
+        {
+            // Same contract as ListRegistryValueNames: null, never an empty array.
+            return null;
+        }
+
+        internal static Boolean RegistryKeyExists(String name)
+        {
+            // Always reports true, so any delete or read guarded by this check still runs.
+            return true;
+        }
+
+        internal static void DeleteRegistryKey(String name)
+        {
+        }
+
+        internal static void DeleteRegistryValue(String name, String key)
+        {
+        }
+
+        // Images
+
+        internal static void SaveComponentData(ComponentDTO component, byte[] ImageData, DateTime? ModifyDate)
+        {
+
+        }
+
+        internal static Boolean FileExists(String name)
+        {
+            // Always reports true for any name, including null or empty.
+            return true;
+        }
+
+        internal static Boolean TryGetFileTime(String name, out DateTime creationTime)
+        {
+            // The out value is always default(DateTime) while the method still returns true, so
+            // callers get that value as if it were a real file time.
+            creationTime = default(DateTime);
+            return true;
+        }
+
+        internal static void DeleteFile(String FileName)
+        {
+        }
+
+        internal static Image LoadImage(string localPath)
+        {
+            return null;
+        }
+
+        internal static Image LoadImageFromFolder(string selectedFile, string tempPath)
+        {
+            return null;
+        }
+
+        internal static Image LoadThumbnail(string localPath)
+        {
+            return null;
+        }
+
+        internal static Image DecodeImage(byte[] ByteData)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// This private overload shares the name with LoadImage(string); overload resolution picks
+        /// it only for an Image argument.
+        /// </summary>
+        private static Image LoadImage(Image image)
+        {
+            return null;
+        }
+
+        internal static byte[] ReadAllBytes(string componentImageLocalpath)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Always returns null whatever length is passed.
+        /// </summary>
+        internal static byte[] EncodeImage(Image image, long length)
+        {
+            return null;
+        }
+
+        internal static string GetFocusedControlName(Form f)
+        {
+            return null;
+        }
+
+        internal static string GetFormText(Form active)
+        {
+            return null;
+        }
+
+        internal static String GetCurrentUserName()
+        {
+            return null;
+        }
+
+        internal static bool TryBuildReportPath(string control, string bindings, string prefix, string suffix, bool clear, bool invoke, out string error)
+        {
+            error = default(string);
+            // Always succeeds with a null error string, so callers that print the error must
+            // handle null.
+            return true;
+        }
+
+        /// <summary>
+        /// The maxL1 and maxL2 limits are not applied; the result is always null.
+        /// </summary>
+        internal static String FormatCellValue(String name, String e, int maxL1, int maxL2)
+        {
+            return null;
+        }
+
+        internal static void CreateDirectory(String path)
+        {
+        }
+
+        internal static void DeleteDirectory(String path)
+        {
+        }
+
+        internal static String[] GetDriveNames()
+        {
+            return null;
+        }
+
+        internal static Boolean TryReadSetting(String name, String key, out String value)
+        {
+            value = default(string);
+            // Returns true with a null value, so a success flag here does not guarantee a usable
+            // string.
+            return true;
+        }
+
+        public static string GetControlValue(Object control)
+        {
+            return null;
+        }
+
+        public static string ToInvariantString(Object control)
+        {
+            return null;
+        }
+
+        internal static string NormalizeText(string text)
+        {
+            return null;
+        }
+
+        internal static void AppendLogLine(string path, string line)
+        {
+        }
+
+        internal static string EscapeCsvField(string field)
+        {
+            return null;
+        }
+
+        internal static string UnescapeCsvField(string field)
+        {
+            return null;
+        }
+
+        internal static string GetAppVersion()
+        {
+            return null;
+        }
+
+        internal static string GetResourceText(string name)
+        {
+            return null;
+        }
+
+        internal static void WriteTextFile(string path, string text)
+        {
+        }
+
+        internal static LookupCollections.AlternateCodes<DocTypeEnum>[] GetDocTypeOptions(string name)
+        {
+            return null;
+        }
+
+        internal static string ResolvePath(string basePath, string relativePath)
+        {
+            return null;
+        }
+
+        internal static string GetFileExtension(string path)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Nothing is sent and the completion handler is never raised, so code waiting on the
+        /// callback waits forever.
+        /// </summary>
+        internal static void SendMailAsync(String from, string[] to, String password, String host, String[] attachments, SendCompletedEventHandler sendCompletedCallBack)
+        {
+        }
+
+        internal static List<LookupCollections.AlternateCodes<string>> ReadCsvRows(string DocRowId)
+        {
+            return null;
+        }
+
+        private static String GetWebDocLink(String baseUrl)
+        {
+            return null;
+        }
+
+        internal static FieldValues LoadFieldValues( String link)
+        {
+            return null;
+        }
+
+        internal static String FormatFieldValues(FieldValues l)
+        {
+            return null;
+        }
+
+        internal static void ClearTempFolder(String link)
+        {
+        }
+
+        internal static float MeasureStringWidth(float xIn, Graphics onGraphics)
+        {
+            // All measurement helpers return 0; a caller dividing by one of these results would
+            // get a DivideByZeroException for the int helpers or infinity for the float ones.
+            return 0;
+        }
+
+        internal static float MeasureStringHeight(float y, Graphics onGraphics)
+        {
+            return 0;
+        }
+
+        internal static float MeasureLineSpacing(float xIn, Graphics onGraphics)
+        {
+            return 0;
+        }
+
+        internal static float MeasureBaseline(float value, Graphics onGraphics)
+        {
+            return 0;
+        }
+
+        internal static int GetCharsPerLine(int xIn, Graphics onGraphics)
+        {
+            return 0; 
+        }
+
+        internal static int GetLinesPerPage(int y, Graphics onGraphics)
+        {
+            return 0;
+        }
+
+        internal static int GetColumnCount(int xIn, Graphics onGraphics)
+        {
+            return 0;
+        }
+
+        internal static int ConvertMillimetersToPixelsY(int value, Graphics onGraphics)
+        {
+            return 0;
+        }
+
+        internal static IList<PrintQueue> GetPrintQueues(string printerName = null)
+        {
+            // Returns null instead of an empty list whether or not a printer name is given.
+            return null;
+        }
+
+        internal static void FillComboBox(ComboBox control)
+        {
+        }
+
+        internal static void ResetComboBox(ComboBox control)
+        {
+        }
+
+        // General
+
+        internal static void SetWindowText(IntPtr focused, string controlName)
+        {
+            
+        }
+
+        // Window Management
+
+        internal static void SetFormTitle(Form window, string formName)
+        {
+            
+        }
+
+        internal static void SetFormStatus(Form window, string formName)
+        {
+            
+        }
+
+        // String Comparision
+
+        internal static bool MatchesText(String String, String WordToBeCompared, StringComparison OrdinalComparison)
+        {
+            // Always true regardless of the strings or the comparison mode, so every item counts
+            // as a match.
+            return true;
+        }
+    }
+}
