@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Text;
 using System.Windows.Forms;
 using BomCalculator.UserControls;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 

@@ -1,10 +1,8 @@
 using System;
-using DevExpress.XtraEditors;
 using BomCalculator;
 using BomCalculator.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using DevExpress.Data.Filtering;
 using System.Linq;
 using DevExpress.XtraTreeList;
 using System.Drawing;

@@ -1,5 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using FileDbNs;
 
 namespace BomCalculator.Data
 {
@@ -103,6 +108,17 @@ namespace BomCalculator.Data
 		private decimal? cost9;
 
 		private decimal? cost10;
+
+		private decimal? unitPrice;
+
+		private decimal? minCost;
+
+		private static string fileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BomCalculator", "Prices.fdb");
+
+		/// <summary>
+		/// The stored fields: every public property that can be set.
+		/// </summary>
+		private static readonly PropertyInfo[] Fields = typeof(PriceDTO).GetProperties().Where(p => p.CanWrite).ToArray();
 
 		public override string ToString()
 		{
@@ -665,12 +681,79 @@ namespace BomCalculator.Data
 		}
 
 		/// <summary>
+		/// Set by the parts tree when it prices a row; not stored, as the table's fields are the
+		/// public properties.
+		/// </summary>
+		internal decimal? UnitPrice
+		{
+			get
+			{
+				return unitPrice;
+			}
+			set
+			{
+				unitPrice = value;
+			}
+		}
+
+		internal decimal? MinCost
+		{
+			get
+			{
+				return minCost;
+			}
+			set
+			{
+				minCost = value;
+			}
+		}
+
+		/// <summary>
+		/// The price table's file.
+		/// </summary>
+		internal static string FileName
+		{
+			get
+			{
+				return fileName;
+			}
+			set
+			{
+				fileName = value;
+			}
+		}
+
+		/// <summary>
 		/// Single point that turns one quantity and cost pair into text. Both ToString and every
 		/// QtyCost property route through it, so a change here changes all of them together.
 		/// </summary>
 		private string FormatQtyCost(float? qty, decimal? cost)
 		{
-			return null;
+			return qty.HasValue && cost.HasValue ? string.Format(CultureInfo.InvariantCulture, "{0}@{1}", qty, cost) : string.Empty;
+		}
+
+		private static FileDb OpenTable()
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+			return new FileDb(fileName, Fields.Where(p => p.Name != "ID").ToDictionary(p => p.Name, p => Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
+		}
+
+		private Record ToRecord()
+		{
+			Record record = new Record();
+			foreach (PropertyInfo field in Fields)
+			{
+				record[field.Name] = field.GetValue(this, null);
+			}
+			return record;
+		}
+
+		private IEnumerable<KeyValuePair<float?, decimal?>> Breaks()
+		{
+			return new[] { Qty1, Qty2, Qty3, Qty4, Qty5, Qty6, Qty7, Qty8, Qty9, Qty10 }
+				.Zip(new[] { Cost1, Cost2, Cost3, Cost4, Cost5, Cost6, Cost7, Cost8, Cost9, Cost10 }, (q, c) => new KeyValuePair<float?, decimal?>(q, c))
+				.Where(b => b.Key.HasValue && b.Value.HasValue)
+				.OrderBy(b => b.Key);
 		}
 
 		/// <summary>
@@ -679,75 +762,115 @@ namespace BomCalculator.Data
 		/// </summary>
 		internal static List<PriceDTO> FromTable(FileDbNs.Table table)
 		{
-			return null;
+			return table.Select(FromRecord).ToList();
 		}
 
 		internal static List<PriceDTO> SearchList(string filter = null, string[] fields = null)
 		{
-			return null;
+			return FromTable(LoadTable(filter, fields));
 		}
 
 		internal static PriceDTO GetById(int id)
 		{
-			return null;
+			Record record = OpenTable().GetRecordById(id);
+			return record == null ? null : FromRecord(record);
 		}
 
 		internal static PriceDTO GetByStockCode(string stockCode)
 		{
-			return null;
+			return SearchList().FirstOrDefault(p => p.StockCode == stockCode);
 		}
 
 		internal static FileDbNs.Table LoadTable(string filter = null, string[] fields = null)
 		{
-			return null;
+			return OpenTable().SelectRecords(filter, fields);
 		}
 
 		internal static PriceDTO FromRecord(FileDbNs.Record record)
 		{
-			return null;
+			PriceDTO price = new PriceDTO();
+			FillFromRecord(price, record);
+			return price;
 		}
 
 		private static void FillFromRecord(PriceDTO price, FileDbNs.Record record)
 		{
+			foreach (PropertyInfo field in Fields.Where(f => record.ContainsKey(f.Name)))
+			{
+				field.SetValue(price, record[field.Name], null);
+			}
 		}
 
+		/// <summary>
+		/// The cost of the highest break at or below qty; below the first break, the first.
+		/// </summary>
 		internal decimal? LookupCost(decimal qty)
 		{
-			return null;
+			KeyValuePair<float?, decimal?>[] breaks = Breaks().ToArray();
+			if (breaks.Length == 0)
+			{
+				return null;
+			}
+			return breaks.LastOrDefault(b => (decimal)b.Key.Value <= qty).Value ?? breaks[0].Value;
 		}
 
 		internal void Save()
 		{
+			Validate();
+			if (ID == 0)
+			{
+				ID = OpenTable().AddRecord(ToRecord());
+			}
+			else
+			{
+				OpenTable().UpdateRecordById(ID, ToRecord());
+			}
 		}
 
 		internal void Delete()
 		{
+			OpenTable().DeleteRecordById(ID);
 		}
 
 		internal void Refresh()
 		{
+			LastUpdated = DateTime.Now;
+			Save();
 		}
 
 		internal void Reload()
 		{
+			CopyFrom(GetById(ID));
 		}
 
 		internal void CopyFrom(PriceDTO other)
 		{
+			foreach (PropertyInfo field in Fields)
+			{
+				field.SetValue(this, field.GetValue(other, null), null);
+			}
 		}
 
 		internal bool IsSameAs(PriceDTO other)
 		{
-			return true;
+			return Fields.All(f => Equals(f.GetValue(this, null), f.GetValue(other, null)));
 		}
 
 		private bool IsUnique(PriceDTO other)
 		{
-			return true;
+			return other.ID == ID || other.StockCode != StockCode || other.SupplierName != SupplierName || other.SupplierPartCode != SupplierPartCode;
 		}
 
 		internal void Validate()
 		{
+			if (string.IsNullOrEmpty(StockCode) || string.IsNullOrEmpty(SupplierName))
+			{
+				throw new InvalidOperationException("A price needs a stock code and a supplier.");
+			}
+			if (!SearchList().All(IsUnique))
+			{
+				throw new InvalidOperationException("A price for " + StockCode + " from " + SupplierName + " with this supplier part code exists already.");
+			}
 		}
 	}
 }

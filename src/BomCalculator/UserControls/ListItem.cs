@@ -3,17 +3,11 @@
 using System;
 using System.Data;
 
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
 using BomCalculator;
 using BomCalculator.Data;
-using FileDb;
 
 #endregion
 
@@ -261,7 +255,7 @@ namespace BomCalculator.UserControls
         /// Copies lookup quantities into this item, treating zero as "use the 0 default", then
         /// recomputes new stock, shortage and order cost; returns true when there is no shortage.
         /// </summary>
-        private bool AdjusterValues(LookupDTO l)
+        internal bool AdjusterValues(LookupDTO l)
         {
             bool b = true;
 

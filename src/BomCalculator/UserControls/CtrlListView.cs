@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace BomCalculator.UserControls
+{
+    public class CtrlListView : UserControl
+    {
+    }
+}
