@@ -15,6 +15,7 @@ namespace BomCalculator
             foreach (ListItem component in CtrlTreeView.Components(ti))
             {
                 component.QtyNeeded = bomQty * component.UnitQty;
+                component.TreeNode.SetValue(cols.colQtyNeeded, component.QtyNeeded);
                 component.SetFlags(true, false, false);
             }
         }
