@@ -1,12 +1,14 @@
 using BomCalculator.Data;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing.Design;
 using System.Text;
 using System.Windows.Forms;
 using BomCalculator.UserControls;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using SystemInterop;
 
 namespace ListFiltering
 {
@@ -25,19 +27,35 @@ namespace ListFiltering
 
         internal static IList<ListItem> GetSuppliersList(string block, IList<ListItem> supplierList, ComponentStorage.SearchFilter[] filters, string[] supplierNames, bool supplierExceptions, Boolean showAll)
         {
-            // Always returns null whatever filters or showAll flag are passed.
-            return null;
+            if (showAll)
+            {
+                return supplierList;
+            }
+            return supplierList
+                .Where(i => SupplierWithinFilters(i, supplierNames, supplierExceptions, filters)
+                    && SystemApi.MatchesText(FormattedSupplierName(i, filters), block, StringComparison.OrdinalIgnoreCase))
+                .ToList();
         }
 
-        private static bool SupplierWithinFilters(ListItem i, string[] supplierNames, ComponentStorage.SearchFilter[] filters)
+        private static bool SupplierWithinFilters(ListItem i, string[] supplierNames, bool supplierExceptions, ComponentStorage.SearchFilter[] filters)
         {
-            // Always true, so no supplier is excluded by the filters.
-            return true;
+            bool named = supplierNames == null || supplierNames.Length == 0 || supplierNames.Contains(i.SupplierName) != supplierExceptions;
+            return named && filters.All(f => f.Matches(i));
         }
 
+        /// <summary>
+        /// Supplier name (terse), then its code (medium), then the filtered fields' values (verbose).
+        /// </summary>
         private static string FormattedSupplierName(ListItem i, ComponentStorage.SearchFilter[] filters)
         {
-            return null;
+            builderTerse.Clear().Append(i.SupplierName);
+            builderMedium.Clear().Append(builderTerse).Append(" (").Append(i.SupplierCode).Append(')');
+            builderVerbose.Clear().Append(builderMedium);
+            foreach (ComponentStorage.SearchFilter f in filters)
+            {
+                builderVerbose.Append(' ').Append(f.Field).Append('=').Append(f.FieldValue(i));
+            }
+            return builderVerbose.ToString();
         }
     }
 }

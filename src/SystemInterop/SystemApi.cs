@@ -403,9 +403,7 @@ namespace SystemInterop
 
         internal static bool MatchesText(String String, String WordToBeCompared, StringComparison OrdinalComparison)
         {
-            // Always true regardless of the strings or the comparison mode, so every item counts
-            // as a match.
-            return true;
+            return String.IndexOf(WordToBeCompared, OrdinalComparison) >= 0;
         }
     }
 }
