@@ -16,6 +16,7 @@ using System.Net.Mail;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Printing;
+using System.IO;
 
 namespace SystemInterop
 {
@@ -34,85 +35,110 @@ namespace SystemInterop
 
         // Config
 
+        private const String ProgramKey = @"Software\BomCalculator\";
+
+        private static ConfigDb _configDb;
+
         internal static ConfigDb GetConfigDb()
         {
-            // Always returns null, so any caller must handle a null ConfigDb before using it.
-            return null;
+            return _configDb ?? (_configDb = new ConfigDb(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BomCalculator", "Config.xml")));
         }
 
         // Registry
 
         private static RegistryKey GetWindowsRegistry(String name, Boolean writable)
         {
-            // Always returns null whether or not writable is requested; every caller has to
-            // tolerate a missing key.
-            return null;
+            return writable ? Registry.CurrentUser.CreateSubKey(ProgramKey + name) : Registry.CurrentUser.OpenSubKey(ProgramKey + name);
         }
 
         // Registry - Values
 
         internal static void SetRegistryValue(String name, String key, Object value)
         {
+            using (RegistryKey k = GetWindowsRegistry(name, true))
+            {
+                k.SetValue(key, value);
+            }
         }
 
         internal static String GetRegistryString(String name, String key)
         {
-            // Always returns null; a caller cannot tell an absent value from an empty store.
-            return null;
+            return ReadRegistryValue(name, key) as String;
         }
 
         internal static int GetRegistryInt(String name, String key)
         {
-            // Always returns 0, so zero is also what a caller sees for a missing value.
-            return 0;
+            return Convert.ToInt32(ReadRegistryValue(name, key));
         }
 
-        /// <summary>
-        /// The kind argument is accepted but not acted on; nothing is written.
-        /// </summary>
         internal static void SetRegistryValueWithKind(String name, String key, Object value, RegistryValueKind type)
         {
+            using (RegistryKey k = GetWindowsRegistry(name, true))
+            {
+                k.SetValue(key, value, type);
+            }
         }
 
         internal static void StoreRegistryValue(String name, String key, Object value)
         {
+            if (value == null)
+            {
+                DeleteRegistryValue(name, key);
+            }
+            else
+            {
+                SetRegistryValue(name, key, value);
+            }
         }
 
-        /// <summary>
-        /// Always returns null, so any cast of the result must be null-aware.
-        /// </summary>
         internal static Object ReadRegistryValue(String name, String key)
         {
-            return null;
+            using (RegistryKey k = GetWindowsRegistry(name, false))
+            {
+                return k == null ? null : k.GetValue(key);
+            }
         }
 
         // Registry - Subkeys
 
         internal static String[] ListRegistryValueNames(String name)
         {
-            // Always returns null rather than an empty array; callers that enumerate must check
-            // for null first.
-            return null;
+            using (RegistryKey k = GetWindowsRegistry(name, false))
+            {
+                return k == null ? new String[0] : k.GetValueNames();
+            }
         }
 
         internal static String[] ListRegistrySubKeys(string name)
         {
-            // Same contract as ListRegistryValueNames: null, never an empty array.
-            return null;
+            using (RegistryKey k = GetWindowsRegistry(name, false))
+            {
+                return k == null ? new String[0] : k.GetSubKeyNames();
+            }
         }
 
         internal static Boolean RegistryKeyExists(String name)
         {
-            // Always reports true, so any delete or read guarded by this check still runs.
-            return true;
+            using (RegistryKey k = GetWindowsRegistry(name, false))
+            {
+                return k != null;
+            }
         }
 
         internal static void DeleteRegistryKey(String name)
         {
+            Registry.CurrentUser.DeleteSubKeyTree(ProgramKey + name, false);
         }
 
         internal static void DeleteRegistryValue(String name, String key)
         {
+            using (RegistryKey k = Registry.CurrentUser.OpenSubKey(ProgramKey + name, true))
+            {
+                if (k != null)
+                {
+                    k.DeleteValue(key, false);
+                }
+            }
         }
 
         // Images
@@ -228,10 +254,8 @@ namespace SystemInterop
 
         internal static Boolean TryReadSetting(String name, String key, out String value)
         {
-            value = default(string);
-            // Returns true with a null value, so a success flag here does not guarantee a usable
-            // string.
-            return true;
+            value = GetConfigDb().GetValue(ConfigDbKey.CurrentUser, name, key) as String;
+            return value != null;
         }
 
         public static string GetControlValue(Object control)
