@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraTreeList;
 using System.Drawing;
+using System.Drawing.Imaging;
 using BomCalculator.Properties;
 using BomCalculator.UserControls;
 using System.Security;
@@ -38,6 +39,8 @@ namespace SystemInterop
         private const String ProgramKey = @"Software\BomCalculator\";
 
         private static ConfigDb _configDb;
+
+        private const int ThumbnailHeight = 48;
 
         internal static ConfigDb GetConfigDb()
         {
@@ -145,45 +148,74 @@ namespace SystemInterop
 
         internal static void SaveComponentData(ComponentDTO component, byte[] ImageData, DateTime? ModifyDate)
         {
-
+            File.WriteAllBytes(component.ImageLocalPath, ImageData);
+            if (ModifyDate.HasValue)
+            {
+                File.SetCreationTime(component.ImageLocalPath, ModifyDate.Value);
+                File.SetLastWriteTime(component.ImageLocalPath, ModifyDate.Value);
+            }
         }
 
         internal static Boolean FileExists(String name)
         {
-            // Always reports true for any name, including null or empty.
-            return true;
+            return File.Exists(name);
         }
 
         internal static Boolean TryGetFileTime(String name, out DateTime creationTime)
         {
-            // The out value is always default(DateTime) while the method still returns true, so
-            // callers get that value as if it were a real file time.
-            creationTime = default(DateTime);
-            return true;
+            creationTime = FileExists(name) ? File.GetCreationTime(name) : default(DateTime);
+            return FileExists(name);
         }
 
         internal static void DeleteFile(String FileName)
         {
+            if (FileExists(FileName))
+            {
+                File.Delete(FileName);
+            }
         }
 
         internal static Image LoadImage(string localPath)
         {
-            return null;
+            if (!FileExists(localPath))
+            {
+                return null;
+            }
+            using (Image image = Image.FromFile(localPath))
+            {
+                return LoadImage(image);
+            }
         }
 
+        /// <summary>
+        /// Loads the selected file through a copy of it in the temp folder.
+        /// </summary>
         internal static Image LoadImageFromFolder(string selectedFile, string tempPath)
         {
-            return null;
+            string localPath = Path.Combine(tempPath, Path.GetFileName(selectedFile));
+            CreateDirectory(tempPath);
+            File.Copy(selectedFile, localPath, true);
+            return LoadImage(localPath);
         }
 
+        /// <summary>
+        /// A copy ThumbnailHeight pixels high, for a grid row.
+        /// </summary>
         internal static Image LoadThumbnail(string localPath)
         {
-            return null;
+            using (Image image = LoadImage(localPath))
+            {
+                return image == null ? null : new Bitmap(image, Math.Max(1, image.Width * ThumbnailHeight / image.Height), ThumbnailHeight);
+            }
         }
 
         internal static Image DecodeImage(byte[] ByteData)
         {
-            return null;
+            using (MemoryStream stream = new MemoryStream(ByteData))
+            using (Image image = Image.FromStream(stream))
+            {
+                return LoadImage(image);
+            }
         }
 
         /// <summary>
@@ -192,20 +224,26 @@ namespace SystemInterop
         /// </summary>
         private static Image LoadImage(Image image)
         {
-            return null;
+            return new Bitmap(image);
         }
 
         internal static byte[] ReadAllBytes(string componentImageLocalpath)
         {
-            return null;
+            return FileExists(componentImageLocalpath) ? File.ReadAllBytes(componentImageLocalpath) : null;
         }
 
         /// <summary>
-        /// Always returns null whatever length is passed.
+        /// JPEG, with length as the encoder's quality (0 to 100).
         /// </summary>
         internal static byte[] EncodeImage(Image image, long length)
         {
-            return null;
+            using (MemoryStream stream = new MemoryStream())
+            using (EncoderParameters parameters = new EncoderParameters(1))
+            {
+                parameters.Param[0] = new EncoderParameter(Encoder.Quality, length);
+                image.Save(stream, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), parameters);
+                return stream.ToArray();
+            }
         }
 
         internal static string GetFocusedControlName(Form f)
@@ -241,15 +279,20 @@ namespace SystemInterop
 
         internal static void CreateDirectory(String path)
         {
+            Directory.CreateDirectory(path);
         }
 
         internal static void DeleteDirectory(String path)
         {
+            if (Directory.Exists(path))
+            {
+                Directory.Delete(path, true);
+            }
         }
 
         internal static String[] GetDriveNames()
         {
-            return null;
+            return Environment.GetLogicalDrives();
         }
 
         internal static Boolean TryReadSetting(String name, String key, out String value)
@@ -275,6 +318,7 @@ namespace SystemInterop
 
         internal static void AppendLogLine(string path, string line)
         {
+            File.AppendAllText(path, line + Environment.NewLine);
         }
 
         internal static string EscapeCsvField(string field)
@@ -299,6 +343,7 @@ namespace SystemInterop
 
         internal static void WriteTextFile(string path, string text)
         {
+            File.WriteAllText(path, text);
         }
 
         internal static LookupCollections.AlternateCodes<DocTypeEnum>[] GetDocTypeOptions(string name)
@@ -308,12 +353,12 @@ namespace SystemInterop
 
         internal static string ResolvePath(string basePath, string relativePath)
         {
-            return null;
+            return Path.GetFullPath(Path.Combine(basePath, relativePath));
         }
 
         internal static string GetFileExtension(string path)
         {
-            return null;
+            return Path.GetExtension(path);
         }
 
         /// <summary>
