@@ -18,6 +18,10 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Printing;
 using System.IO;
+using System.Globalization;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
 
 namespace SystemInterop
 {
@@ -240,7 +244,7 @@ namespace SystemInterop
             using (MemoryStream stream = new MemoryStream())
             using (EncoderParameters parameters = new EncoderParameters(1))
             {
-                parameters.Param[0] = new EncoderParameter(Encoder.Quality, length);
+                parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, length);
                 image.Save(stream, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), parameters);
                 return stream.ToArray();
             }
@@ -258,7 +262,7 @@ namespace SystemInterop
 
         internal static String GetCurrentUserName()
         {
-            return null;
+            return Environment.UserName;
         }
 
         internal static bool TryBuildReportPath(string control, string bindings, string prefix, string suffix, bool clear, bool invoke, out string error)
@@ -270,11 +274,11 @@ namespace SystemInterop
         }
 
         /// <summary>
-        /// The maxL1 and maxL2 limits are not applied; the result is always null.
+        /// "name: value", the name cut to maxL1 characters and the value to maxL2.
         /// </summary>
         internal static String FormatCellValue(String name, String e, int maxL1, int maxL2)
         {
-            return null;
+            return name.Substring(0, Math.Min(maxL1, name.Length)) + ": " + e.Substring(0, Math.Min(maxL2, e.Length));
         }
 
         internal static void CreateDirectory(String path)
@@ -303,17 +307,37 @@ namespace SystemInterop
 
         public static string GetControlValue(Object control)
         {
-            return null;
+            return Convert.ToString(ValueOf(control), CultureInfo.CurrentCulture);
         }
 
         public static string ToInvariantString(Object control)
         {
-            return null;
+            return Convert.ToString(ValueOf(control), CultureInfo.InvariantCulture);
         }
 
+        private static Object ValueOf(Object control)
+        {
+            if (control is CheckBox)
+            {
+                return ((CheckBox)control).Checked;
+            }
+            if (control is NumericUpDown)
+            {
+                return ((NumericUpDown)control).Value;
+            }
+            if (control is DateTimePicker)
+            {
+                return ((DateTimePicker)control).Value;
+            }
+            return ((Control)control).Text;
+        }
+
+        /// <summary>
+        /// The text trimmed, each run of white space made one space.
+        /// </summary>
         internal static string NormalizeText(string text)
         {
-            return null;
+            return Regex.Replace(text.Trim(), @"\s+", " ");
         }
 
         internal static void AppendLogLine(string path, string line)
@@ -323,22 +347,22 @@ namespace SystemInterop
 
         internal static string EscapeCsvField(string field)
         {
-            return null;
+            return field.IndexOfAny(new[] { '"', ',', '\r', '\n' }) < 0 ? field : "\"" + field.Replace("\"", "\"\"") + "\"";
         }
 
         internal static string UnescapeCsvField(string field)
         {
-            return null;
+            return field.Length > 1 && field.StartsWith("\"") && field.EndsWith("\"") ? field.Substring(1, field.Length - 2).Replace("\"\"", "\"") : field;
         }
 
         internal static string GetAppVersion()
         {
-            return null;
+            return typeof(SystemApi).Assembly.GetName().Version.ToString();
         }
 
         internal static string GetResourceText(string name)
         {
-            return null;
+            return Resources.ResourceManager.GetString(name);
         }
 
         internal static void WriteTextFile(string path, string text)
@@ -346,9 +370,14 @@ namespace SystemInterop
             File.WriteAllText(path, text);
         }
 
+        /// <summary>
+        /// One option per DocTypeEnum value, its text the resource named name + value.
+        /// </summary>
         internal static LookupCollections.AlternateCodes<DocTypeEnum>[] GetDocTypeOptions(string name)
         {
-            return null;
+            return Enum.GetValues(typeof(DocTypeEnum)).Cast<DocTypeEnum>()
+                .Select(t => new LookupCollections.AlternateCodes<DocTypeEnum>(GetResourceText(name + t), t))
+                .ToArray();
         }
 
         internal static string ResolvePath(string basePath, string relativePath)
@@ -369,28 +398,77 @@ namespace SystemInterop
         {
         }
 
+        /// <summary>
+        /// The code,value rows of a CSV file.
+        /// </summary>
         internal static List<LookupCollections.AlternateCodes<string>> ReadCsvRows(string DocRowId)
         {
-            return null;
+            List<LookupCollections.AlternateCodes<string>> rows = new List<LookupCollections.AlternateCodes<string>>();
+            List<string> fields = new List<string>();
+            StringBuilder field = new StringBuilder();
+            bool quoted = false;
+            foreach (char c in File.ReadAllText(DocRowId) + "\n")
+            {
+                quoted ^= c == '"';
+                if (quoted || (c != ',' && c != '\n'))
+                {
+                    field.Append(c);
+                    continue;
+                }
+                fields.Add(UnescapeCsvField(field.ToString().TrimEnd('\r')));
+                field.Clear();
+                if (c == '\n')
+                {
+                    if (fields.Count > 1)
+                    {
+                        rows.Add(new LookupCollections.AlternateCodes<string>(fields[0], fields[1]));
+                    }
+                    fields.Clear();
+                }
+            }
+            return rows;
         }
 
+        private static String GetTempFolder(String link)
+        {
+            return Path.Combine(Path.GetTempPath(), "BomCalculator", Path.GetFileNameWithoutExtension(new Uri(link).LocalPath));
+        }
+
+        /// <summary>
+        /// The local copy of the document at baseUrl (a file or http address) in its temp folder.
+        /// </summary>
         private static String GetWebDocLink(String baseUrl)
         {
-            return null;
+            string localPath = Path.Combine(GetTempFolder(baseUrl), Path.GetFileName(new Uri(baseUrl).LocalPath));
+            CreateDirectory(GetTempFolder(baseUrl));
+            using (WebClient client = new WebClient())
+            {
+                client.DownloadFile(baseUrl, localPath);
+            }
+            return localPath;
         }
 
+        /// <summary>
+        /// The name=value lines of the linked document.
+        /// </summary>
         internal static FieldValues LoadFieldValues( String link)
         {
-            return null;
+            FieldValues values = new FieldValues();
+            foreach (string line in File.ReadAllLines(GetWebDocLink(link)).Where(l => l.Contains("=")))
+            {
+                values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+            }
+            return values;
         }
 
         internal static String FormatFieldValues(FieldValues l)
         {
-            return null;
+            return String.Join(Environment.NewLine, l.Select(v => v.Key + "=" + v.Value));
         }
 
         internal static void ClearTempFolder(String link)
         {
+            DeleteDirectory(GetTempFolder(link));
         }
 
         internal static float MeasureStringWidth(float xIn, Graphics onGraphics)
