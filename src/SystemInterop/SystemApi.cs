@@ -391,11 +391,31 @@ namespace SystemInterop
         }
 
         /// <summary>
-        /// Nothing is sent and the completion handler is never raised, so code waiting on the
-        /// callback waits forever.
+        /// Sends through SMTP at host (port 25), logged in as from, and raises the callback when
+        /// done, with the error when sending failed.
         /// </summary>
         internal static void SendMailAsync(String from, string[] to, String password, String host, String[] attachments, SendCompletedEventHandler sendCompletedCallBack)
         {
+            MailMessage message = new MailMessage();
+            message.From = new MailAddress(from);
+            message.Body = String.Empty;
+            foreach (string address in to)
+            {
+                message.To.Add(address);
+            }
+            foreach (String attachment in attachments)
+            {
+                message.Attachments.Add(new Attachment(attachment));
+            }
+            SmtpClient client = new SmtpClient(host, 25);
+            client.Credentials = new NetworkCredential(from, password);
+            client.SendCompleted += (sender, e) =>
+            {
+                message.Dispose();
+                client.Dispose();
+            };
+            client.SendCompleted += sendCompletedCallBack;
+            client.SendAsync(message, null);
         }
 
         /// <summary>
