@@ -21,6 +21,7 @@ using System.IO;
 using System.Globalization;
 using System.Net;
 using System.Text;
+using System.Diagnostics;
 using System.Text.RegularExpressions;
 
 namespace SystemInterop
@@ -252,12 +253,17 @@ namespace SystemInterop
 
         internal static string GetFocusedControlName(Form f)
         {
-            return null;
+            Control control = f.ActiveControl;
+            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+            {
+                control = ((ContainerControl)control).ActiveControl;
+            }
+            return control == null ? null : control.Name;
         }
 
         internal static string GetFormText(Form active)
         {
-            return null;
+            return active.Text;
         }
 
         internal static String GetCurrentUserName()
@@ -265,12 +271,32 @@ namespace SystemInterop
             return Environment.UserName;
         }
 
+        /// <summary>
+        /// Creates the report folder prefix + control + bindings + suffix, emptied first when clear,
+        /// opened when invoke; false with the reason in error when that fails.
+        /// </summary>
         internal static bool TryBuildReportPath(string control, string bindings, string prefix, string suffix, bool clear, bool invoke, out string error)
         {
             error = default(string);
-            // Always succeeds with a null error string, so callers that print the error must
-            // handle null.
-            return true;
+            string path = prefix + control + bindings + suffix;
+            try
+            {
+                if (clear)
+                {
+                    DeleteDirectory(path);
+                }
+                CreateDirectory(path);
+                if (invoke)
+                {
+                    Process.Start(path);
+                }
+                return true;
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+                return false;
+            }
         }
 
         /// <summary>
@@ -493,77 +519,97 @@ namespace SystemInterop
 
         internal static float MeasureStringWidth(float xIn, Graphics onGraphics)
         {
-            // All measurement helpers return 0; a caller dividing by one of these results would
-            // get a DivideByZeroException for the int helpers or infinity for the float ones.
-            return 0;
+            return xIn * onGraphics.DpiX;
         }
 
         internal static float MeasureStringHeight(float y, Graphics onGraphics)
         {
-            return 0;
+            return y * onGraphics.DpiY;
         }
 
+        /// <summary>
+        /// The height of xIn lines of the default font, in pixels.
+        /// </summary>
         internal static float MeasureLineSpacing(float xIn, Graphics onGraphics)
         {
-            return 0;
+            return xIn * SystemFonts.DefaultFont.GetHeight(onGraphics.DpiY);
         }
 
+        /// <summary>
+        /// The baseline of a line of the default font whose top is value inches down, in pixels.
+        /// </summary>
         internal static float MeasureBaseline(float value, Graphics onGraphics)
         {
-            return 0;
+            Font font = SystemFonts.DefaultFont;
+            return MeasureStringHeight(value + font.SizeInPoints / 72 * font.FontFamily.GetCellAscent(font.Style) / font.FontFamily.GetEmHeight(font.Style), onGraphics);
         }
 
+        /// <summary>
+        /// Characters of the default font's average width in xIn inches.
+        /// </summary>
         internal static int GetCharsPerLine(int xIn, Graphics onGraphics)
         {
-            return 0; 
+            return (int)(MeasureStringWidth(xIn, onGraphics) / MeasureCharWidth("abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ", onGraphics));
         }
 
         internal static int GetLinesPerPage(int y, Graphics onGraphics)
         {
-            return 0;
+            return (int)(MeasureStringHeight(y, onGraphics) / MeasureLineSpacing(1, onGraphics));
         }
 
+        /// <summary>
+        /// Columns wide enough for the default font's widest character in xIn inches.
+        /// </summary>
         internal static int GetColumnCount(int xIn, Graphics onGraphics)
         {
-            return 0;
+            return (int)(MeasureStringWidth(xIn, onGraphics) / MeasureCharWidth("W", onGraphics));
+        }
+
+        private static float MeasureCharWidth(string text, Graphics onGraphics)
+        {
+            return onGraphics.MeasureString(text, SystemFonts.DefaultFont, PointF.Empty, StringFormat.GenericTypographic).Width / text.Length;
         }
 
         internal static int ConvertMillimetersToPixelsY(int value, Graphics onGraphics)
         {
-            return 0;
+            return (int)Math.Round(MeasureStringHeight(value / 25.4f, onGraphics));
         }
 
         internal static IList<PrintQueue> GetPrintQueues(string printerName = null)
         {
-            // Returns null instead of an empty list whether or not a printer name is given.
-            return null;
+            return new LocalPrintServer().GetPrintQueues().Where(q => printerName == null || q.Name == printerName).ToList();
         }
 
         internal static void FillComboBox(ComboBox control)
         {
+            control.Items.AddRange(GetPrintQueues().Select(q => q.Name).ToArray());
         }
 
         internal static void ResetComboBox(ComboBox control)
         {
+            control.Items.Clear();
         }
 
         // General
 
         internal static void SetWindowText(IntPtr focused, string controlName)
         {
-            
+            Control.FromHandle(focused).Text = controlName;
         }
 
         // Window Management
 
         internal static void SetFormTitle(Form window, string formName)
         {
-            
+            window.Text = formName;
         }
 
         internal static void SetFormStatus(Form window, string formName)
         {
-            
+            foreach (StatusStrip strip in window.Controls.OfType<StatusStrip>())
+            {
+                strip.Items[0].Text = formName;
+            }
         }
 
         // String Comparision
