@@ -9,11 +9,6 @@ namespace DevExpress.XtraTreeList
     {
         private readonly List<TreeListNode> _nodes = new List<TreeListNode>();
 
-        public IList<TreeListNode> Nodes
-        {
-            get { return _nodes; }
-        }
-
         public TreeListNode AppendNode(TreeListNode parentNode)
         {
             TreeListNode node = new TreeListNode(parentNode);

@@ -28,16 +28,6 @@ namespace BomCalculator.Data
                 get { return _field; }
                 set { _field = value; }
             }
-            public CompareOpEnum Op
-            {
-                get { return _op; }
-                set { _op = value; }
-            }
-            public string Value
-            {
-                get { return _value; }
-                set { _value = value; }
-            }
 
             internal string FieldValue(ListItem item)
             {
