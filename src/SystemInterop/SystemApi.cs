@@ -168,8 +168,9 @@ namespace SystemInterop
 
         internal static Boolean TryGetFileTime(String name, out DateTime creationTime)
         {
-            creationTime = FileExists(name) ? File.GetCreationTime(name) : default(DateTime);
-            return FileExists(name);
+            bool exists = FileExists(name);
+            creationTime = exists ? File.GetCreationTime(name) : default(DateTime);
+            return exists;
         }
 
         internal static void DeleteFile(String FileName)
@@ -485,8 +486,9 @@ namespace SystemInterop
         /// </summary>
         private static String GetWebDocLink(String baseUrl)
         {
-            string localPath = Path.Combine(GetTempFolder(baseUrl), Path.GetFileName(new Uri(baseUrl).LocalPath));
-            CreateDirectory(GetTempFolder(baseUrl));
+            string folder = GetTempFolder(baseUrl);
+            string localPath = Path.Combine(folder, Path.GetFileName(new Uri(baseUrl).LocalPath));
+            CreateDirectory(folder);
             using (WebClient client = new WebClient())
             {
                 client.DownloadFile(baseUrl, localPath);
