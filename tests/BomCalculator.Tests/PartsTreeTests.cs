@@ -53,7 +53,9 @@ namespace BomCalculator.Tests
             var priceRow = bom.TreeNode.Nodes.Single(n => n.Tag == null);
             Assert.Equal(14.00m, priceRow.GetValue(cols.colTotalPrice));
 
+            bom.ToOrderQty = null;
             bom.SetFlags(true, true, false);
+            Assert.Equal(2m, bom.TreeNode.GetValue(cols.colStockAfter));
             Assert.Single(bom.TreeNode.Nodes, n => n.Tag == null);
         }
 
@@ -95,8 +97,9 @@ namespace BomCalculator.Tests
         public void OrderCostRisesToTheMinimumOrderAndTheNextOrderUnit()
         {
             new PriceDTO { StockCode = "P", SupplierName = "Acme", Min = 30, PackIncrement = 10 }.Save();
+            new PriceDTO { StockCode = "Q", SupplierName = "Acme", Qty1 = 1, Cost1 = 2, PackIncrement = 0 }.Save();
             ListItem part = _tree.AddPart(null, "P", 1, Stock(0, 0, 0));
-            part.TotalPrice = 2;
+            part.UnitPrice = 2;
 
             Assert.True(part.AdjusterValues(Stock(5, 0, 0)));
             Assert.Null(part.OrderQtyCost);
@@ -106,6 +109,11 @@ namespace BomCalculator.Tests
             Assert.Equal(100m, part.OrderQtyCost);
             part.AdjusterValues(Stock(0, 40, 0));
             Assert.Equal(80m, part.OrderQtyCost);
+
+            ListItem unpacked = _tree.AddPart(null, "Q", 1, Stock(0, 12.5m, 0));
+            unpacked.SetFlags(true, false, false);
+            unpacked.AdjusterValues(Stock(0, 12.5m, 0));
+            Assert.Equal(26m, unpacked.OrderQtyCost);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace BomCalculator.UserControls
                 ti.TreeLevel = item.TreeLevel;
                 ti.Terminal = true;
                 ti.MinOrderQty = (decimal)(price.Min ?? 0);
-                ti.MinOrdUnitQty = (decimal)(price.PackIncrement ?? 1);
+                ti.MinOrdUnitQty = (decimal)(price.PackIncrement > 0 ? price.PackIncrement : 1);
                 _treeItems[stockCode] = ti;
             }
             if (parentNode != null)

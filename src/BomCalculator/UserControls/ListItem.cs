@@ -340,7 +340,7 @@ namespace BomCalculator.UserControls
 
             if (b)
             {
-                return CalculateOrderQtyCost(_shortage, dZeroCheck, _unitQty, _totalPrice);
+                return CalculateOrderQtyCost(_shortage, dZeroCheck, _unitQty, _unitPrice);
             }
             else
             {
@@ -352,7 +352,7 @@ namespace BomCalculator.UserControls
         /// Returns true when shortage is at or below zeroCheck (no order needed); otherwise sets
         /// _orderQrtCost and returns false.
         /// </summary>
-        private bool CalculateOrderQtyCost(decimal? shortage, decimal? zeroCheck, decimal? unitQty, decimal? totalPrice)
+        private bool CalculateOrderQtyCost(decimal? shortage, decimal? zeroCheck, decimal? unitQty, decimal? unitPrice)
         {
             bool b = shortage <= zeroCheck;
             if (b)
@@ -377,22 +377,22 @@ namespace BomCalculator.UserControls
             // parent stock.
             if (_feedbackQty < MinOrderQty(ti))
             {
-                _orderQrtCost = CostCalc(MinOrderQty(ti), totalPrice);
+                _orderQrtCost = CostCalc(MinOrderQty(ti), unitPrice);
 
                 return b;
             }
 
             // Quantities that are not a multiple of MinOrdUnitQty are rounded up to the next
-            // multiple; a MinOrdUnitQty of zero throws DivideByZeroException here.
+            // multiple.
             if ((_feedbackQty % ti.MinOrdUnitQty) != 0)
             {
-                _orderQrtCost = CostCalc(CalcMoq(_feedbackQty, ti), totalPrice);
+                _orderQrtCost = CostCalc(CalcMoq(_feedbackQty, ti), unitPrice);
 
                 return b;
             }
             else
             {
-                _orderQrtCost = CostCalc(_feedbackQty, totalPrice);
+                _orderQrtCost = CostCalc(_feedbackQty, unitPrice);
 
                 return b;
             }
@@ -448,13 +448,9 @@ namespace BomCalculator.UserControls
                 _node.SetValue(cols.colStockAfter, _newStock);
             }
         }
-        /// <summary>
-        /// Despite the parameter name, the first argument is a quantity; the cost is quantity
-        /// multiplied by totalPrice.
-        /// </summary>
-        private decimal? CostCalc(decimal? unitPrice, decimal? totalPrice)
+        private decimal? CostCalc(decimal? qty, decimal? unitPrice)
         {
-            var costCalc = totalPrice * unitPrice;
+            var costCalc = unitPrice * qty;
             return costCalc;
         }
 
@@ -492,7 +488,7 @@ namespace BomCalculator.UserControls
             }
 
             // calculate in stock
-            _newStock = CtrlTreeView.NewStock(_toOrderQty.Value, _unitQty, _qtyNeeded, _inStock, _onOrder);
+            _newStock = CtrlTreeView.NewStock(_toOrderQty ?? 0, _unitQty, _qtyNeeded, _inStock, _onOrder);
 
             // calculate shortage
             _shortage = CtrlTreeView.Shortage(_unitQty, _qtyNeeded, _inStock, _backOrder, _onOrder, _reserved);
@@ -548,6 +544,7 @@ namespace BomCalculator.UserControls
             // lookup price for stock code
             _price = _theTreeView.LookupStockCodePrice(_stockCode);
             _node.SetValue(cols.colUnitPrice, _price.UnitPrice);
+            _unitPrice = _price.UnitPrice;
 
             // active fields
             decimal unitPrice = _price.UnitPrice.HasValue ? _price.UnitPrice.Value : 0;
