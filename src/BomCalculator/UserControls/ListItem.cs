@@ -507,7 +507,7 @@ namespace BomCalculator.UserControls
             else
             {
                // Rows with children pass the recalculation on to their components.
-               Opt1Controller.PpK100(ti);
+               ComponentController.RecalculateComponents(ti);
             }
         }
 

@@ -2,13 +2,13 @@ using BomCalculator.UserControls;
 
 namespace BomCalculator
 {
-    internal static class Opt1Controller
+    internal static class ComponentController
     {
         /// <summary>
         /// Passes a bom's recalculation on to its component rows: each needs the bom's order qty
         /// (its needed qty when none is ordered) times its unit qty.
         /// </summary>
-        internal static void PpK100(TreeItem ti)
+        internal static void RecalculateComponents(TreeItem ti)
         {
             ListItem bom = ti.ListItem;
             decimal? bomQty = (bom.ToOrderQty ?? 0) != 0 ? bom.ToOrderQty : bom.QtyNeeded;
