@@ -41,7 +41,7 @@ namespace BomCalculator.UserControls
         private decimal? _newStock;
         private decimal? _feedbackQty;
         private decimal? _toOrderQty;
-        private decimal? _orderQrtCost;
+        private decimal? _orderQtyCost;
         private string _supplier;
         private string _supplierCode;
         private int? _leadTime;
@@ -164,8 +164,8 @@ namespace BomCalculator.UserControls
         }
         public decimal? OrderQtyCost
         {
-            get { return _orderQrtCost; }
-            set { _orderQrtCost = value; }
+            get { return _orderQtyCost; }
+            set { _orderQtyCost = value; }
         }
         public string SupplierName
         {
@@ -350,7 +350,7 @@ namespace BomCalculator.UserControls
 
         /// <summary>
         /// Returns true when shortage is at or below zeroCheck (no order needed); otherwise sets
-        /// _orderQrtCost and returns false.
+        /// _orderQtyCost and returns false.
         /// </summary>
         private bool CalculateOrderQtyCost(decimal? shortage, decimal? zeroCheck, decimal? unitQty, decimal? unitPrice)
         {
@@ -377,7 +377,7 @@ namespace BomCalculator.UserControls
             // parent stock.
             if (_feedbackQty < MinOrderQty(ti))
             {
-                _orderQrtCost = CostCalc(MinOrderQty(ti), unitPrice);
+                _orderQtyCost = CostCalc(MinOrderQty(ti), unitPrice);
 
                 return b;
             }
@@ -386,13 +386,13 @@ namespace BomCalculator.UserControls
             // multiple.
             if ((_feedbackQty % ti.MinOrdUnitQty) != 0)
             {
-                _orderQrtCost = CostCalc(CalcMoq(_feedbackQty, ti), unitPrice);
+                _orderQtyCost = CostCalc(CalcMoq(_feedbackQty, ti), unitPrice);
 
                 return b;
             }
             else
             {
-                _orderQrtCost = CostCalc(_feedbackQty, unitPrice);
+                _orderQtyCost = CostCalc(_feedbackQty, unitPrice);
 
                 return b;
             }
@@ -422,9 +422,9 @@ namespace BomCalculator.UserControls
         {
             // The original (possibly negative) stock is captured before clamping, and the
             // comparisons below use that value, not zero.
-            decimal iItem0 = _inStock.Value;
+            decimal originalInStock = _inStock.Value;
 
-            if (iItem0 < 0)
+            if (originalInStock < 0)
             {
                 _inStock = 0;
                 _node.SetValue(cols.colInStock, 0);
@@ -435,23 +435,22 @@ namespace BomCalculator.UserControls
                 _newStock = _qtyNeeded;
                 _node.SetValue(cols.colStockAfter, _qtyNeeded);
             }
-            else if (_qtyNeeded >= iItem0)
+            else if (_qtyNeeded >= originalInStock)
             {
                 _newStock = 0;
                 _node.SetValue(cols.colStockAfter, 0);
             }
-            else if (_qtyNeeded < iItem0)
+            else if (_qtyNeeded < originalInStock)
             {
 
                 // Stock left over after meeting the need, e.g. stock 8 with need 5 gives 3.
-                _newStock = Math.Abs(0 + iItem0 - _qtyNeeded.Value);
+                _newStock = Math.Abs(originalInStock - _qtyNeeded.Value);
                 _node.SetValue(cols.colStockAfter, _newStock);
             }
         }
         private decimal? CostCalc(decimal? qty, decimal? unitPrice)
         {
-            var costCalc = unitPrice * qty;
-            return costCalc;
+            return unitPrice * qty;
         }
 
         /// <summary>
@@ -525,7 +524,7 @@ namespace BomCalculator.UserControls
             if (parentStock != 0 && _toOrderQty == 0)
             {
                 _newStock = parentStock;
-                _newStock -= Math.Round((decimal)ti.ListItem._unitQty, 2);
+                _newStock -= Math.Round(ti.ListItem._unitQty, 2);
                 _parentStock = 0;
                 _inStock = 0;
                 _node.SetValue(cols.colInStock, _parentStock);
