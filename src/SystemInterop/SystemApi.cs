@@ -239,14 +239,14 @@ namespace SystemInterop
         }
 
         /// <summary>
-        /// JPEG, with length as the encoder's quality (0 to 100).
+        /// JPEG, at the encoder's quality (0 to 100).
         /// </summary>
-        internal static byte[] EncodeImage(Image image, long length)
+        internal static byte[] EncodeImage(Image image, long quality)
         {
             using (MemoryStream stream = new MemoryStream())
             using (EncoderParameters parameters = new EncoderParameters(1))
             {
-                parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, length);
+                parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
                 image.Save(stream, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), parameters);
                 return stream.ToArray();
             }
@@ -301,11 +301,11 @@ namespace SystemInterop
         }
 
         /// <summary>
-        /// "name: value", the name cut to maxL1 characters and the value to maxL2.
+        /// "name: value", each cut to its maximum length.
         /// </summary>
-        internal static String FormatCellValue(String name, String e, int maxL1, int maxL2)
+        internal static String FormatCellValue(String name, String value, int maxNameLength, int maxValueLength)
         {
-            return name.Substring(0, Math.Min(maxL1, name.Length)) + ": " + e.Substring(0, Math.Min(maxL2, e.Length));
+            return name.Substring(0, Math.Min(maxNameLength, name.Length)) + ": " + value.Substring(0, Math.Min(maxValueLength, value.Length));
         }
 
         internal static void CreateDirectory(String path)
@@ -448,13 +448,13 @@ namespace SystemInterop
         /// <summary>
         /// The code,value rows of a CSV file.
         /// </summary>
-        internal static List<LookupCollections.AlternateCodes<string>> ReadCsvRows(string DocRowId)
+        internal static List<LookupCollections.AlternateCodes<string>> ReadCsvRows(string path)
         {
             List<LookupCollections.AlternateCodes<string>> rows = new List<LookupCollections.AlternateCodes<string>>();
             List<string> fields = new List<string>();
             StringBuilder field = new StringBuilder();
             bool quoted = false;
-            foreach (char c in File.ReadAllText(DocRowId) + "\n")
+            foreach (char c in File.ReadAllText(path) + "\n")
             {
                 quoted ^= c == '"';
                 if (quoted || (c != ',' && c != '\n'))
@@ -614,11 +614,11 @@ namespace SystemInterop
             }
         }
 
-        // String Comparision
+        // String Comparison
 
-        internal static bool MatchesText(String String, String WordToBeCompared, StringComparison OrdinalComparison)
+        internal static bool MatchesText(String text, String WordToBeCompared, StringComparison comparison)
         {
-            return String.IndexOf(WordToBeCompared, OrdinalComparison) >= 0;
+            return text.IndexOf(WordToBeCompared, comparison) >= 0;
         }
     }
 }
